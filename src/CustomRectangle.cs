@@ -195,10 +195,9 @@ namespace ROIEdit
             else
             {
                 //多選狀態             
+                nodeSelected = PosSizableRect.None;
                 if (OnlyMove)
                 {
-                    // In multi-select without OnlyMove, nodeSelected keeps its value from the last
-                    // press.
                     nodeSelected = PosSizableRect.Move;
                 }
             }

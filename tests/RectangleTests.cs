@@ -130,5 +130,22 @@ namespace ROIEdit.Tests
             Canvas.Drag(r, new Panel(), new Point(50, 40), new Point(60, 50));
             Assert.Equal(Corners(20, 20, 60, 50), r.GetPoints());
         }
+
+        [Fact]
+        public void MultiSelectMovesOnlyWithOnlyMoveWhateverThePressBefore()
+        {
+            CustomRectangle r = Ready();
+            Panel canvas = new Panel();
+            Canvas.Drag(r, canvas, new Point(50, 40), new Point(60, 50));
+            Assert.Equal(Corners(10, 10, 60, 50), r.GetPoints());
+
+            r.IsMultiSelect = true;
+            Canvas.Drag(r, canvas, new Point(20, 20), new Point(30, 30));
+            Assert.Equal(Corners(10, 10, 60, 50), r.GetPoints());
+
+            r.OnlyMove = true;
+            Canvas.Drag(r, canvas, new Point(20, 20), new Point(30, 30));
+            Assert.Equal(Corners(20, 20, 70, 60), r.GetPoints());
+        }
     }
 }
