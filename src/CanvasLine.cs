@@ -11,11 +11,11 @@ namespace ROIEdit
     /// </summary>
     public class CanvasLine
     {
-        private float ScaleValue;
+        public float ScaleValue;
         private int Thickness;
 
-        private Point StartPoint;
-        private Point EndPoint;
+        public Point StartPoint;
+        public Point EndPoint;
 
         public CanvasLine()
         {

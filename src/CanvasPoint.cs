@@ -12,7 +12,7 @@ namespace ROIEdit
     {
         private int RadiusX;
         private int RadiusY;
-        private float ScaleValue;
+        public float ScaleValue;
         private int Thickness;
         private Brush DrawBrush;
 
