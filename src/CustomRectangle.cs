@@ -109,10 +109,11 @@ namespace ROIEdit
         }
         public override bool IsIntersect(Region reg, Graphics g)
         {
-            Region clone = reg.Clone();
-
-            // Tests rect in the region against the original; the clone changes nothing.
-            return clone.IsVisible(rect); 
+            using (Region clone = reg.Clone())
+            {
+                // Tests the normalised rect in the region against the original; the clone changes nothing.
+                return clone.IsVisible(GetRect(PosSizableRect.Move));
+            }
         }
         public override void Draw(Graphics g, double scale, Point offset)
         {
@@ -146,8 +147,10 @@ namespace ROIEdit
                 r.Y = r.Y - offset.Y;
                 r = ScaleRect(r, (float)scale);
                 g.DrawRectangle(mPen, r);
-                SolidBrush brsh = new SolidBrush(Color.FromArgb(25, DrawColor.R, DrawColor.G, DrawColor.B));
-                g.FillRectangle(brsh, r);
+                using (SolidBrush brsh = new SolidBrush(Color.FromArgb(25, DrawColor.R, DrawColor.G, DrawColor.B)))
+                {
+                    g.FillRectangle(brsh, r);
+                }
 
 
 
@@ -168,7 +171,10 @@ namespace ROIEdit
                             r2.X = r2.X - offset.X;
                             r2.Y = r2.Y - offset.Y;
                             r2 = ScaleRect(r2, (float)scale);
-                            g.FillRectangle(new SolidBrush(DrawColor), r2);
+                            using (SolidBrush brsh = new SolidBrush(DrawColor))
+                            {
+                                g.FillRectangle(brsh, r2);
+                            }
                         }                      
                     }
                 }
@@ -343,7 +349,9 @@ namespace ROIEdit
                 case PosSizableRect.UpMiddle:
                     return CreateRectSizableNode(rect.X + rect.Width / 2, rect.Y);
                 case PosSizableRect.Move:
-                    return rect;
+                    // Normalised, as a flipped rect with negative size contains no point.
+                    return Rectangle.FromLTRB(Math.Min(rect.Left, rect.Right), Math.Min(rect.Top, rect.Bottom),
+                                              Math.Max(rect.Left, rect.Right), Math.Max(rect.Top, rect.Bottom));
                 default:
                     return new Rectangle();
             }

@@ -66,6 +66,13 @@ namespace ROIEdit.Tests
             Assert.False(r.Contain(new Point(60, 60)));
             Assert.True(Canvas.Intersects(r, new Rectangle(45, 35, 20, 20)));
             Assert.False(Canvas.Intersects(r, new Rectangle(60, 60, 20, 20)));
+
+            // Top-left handle dragged past the far corner: (50,40)-(70,60), still hit in the body.
+            Canvas.Drag(r, new Panel(), new Point(10, 10), new Point(70, 60));
+            Assert.True(r.Contain(new Point(60, 50)));
+            Assert.True(Canvas.Intersects(r, new Rectangle(58, 48, 4, 4)));
+            Canvas.Drag(r, new Panel(), new Point(60, 50), new Point(70, 60));
+            Assert.Equal(Corners(60, 50, 80, 70), r.GetPoints());
         }
 
         [Fact]
