@@ -98,10 +98,12 @@ namespace ROIEdit
         public override bool IsIntersect(Region reg, Graphics g)
         {
             // Works on a clone because Intersect changes the region it is called on.
-            Region clone = reg.Clone();
-            clone.Intersect(_Polygon);
+            using (Region clone = reg.Clone())
+            {
+                clone.Intersect(_Polygon);
 
-            return !clone.IsEmpty(g);
+                return !clone.IsEmpty(g);
+            }
         }
         public override void Draw(Graphics g, double scale, Point offset)
         {
@@ -126,13 +128,15 @@ namespace ROIEdit
                 SmoothingMode saveMode = g.SmoothingMode;
                 Rectangle rect = BoundingBox(pts);
                 //小範圍物件高速顯示
-                if (rect.Width * scale < 5 && rect.Height * scale < 5)
+                if (rect.Width < 5 && rect.Height < 5)
                 {
                     g.SmoothingMode = SmoothingMode.HighSpeed;
                 }
                 // Fill alpha 25 out of 255 keeps the image underneath visible.
-                SolidBrush brsh = new SolidBrush(Color.FromArgb(25, DrawColor.R, DrawColor.G, DrawColor.B));
-                g.FillPolygon(brsh, pts);
+                using (SolidBrush brsh = new SolidBrush(Color.FromArgb(25, DrawColor.R, DrawColor.G, DrawColor.B)))
+                {
+                    g.FillPolygon(brsh, pts);
+                }
                 g.DrawPolygon(mPen, pts);
                 g.SmoothingMode = saveMode;
 
@@ -144,8 +148,11 @@ namespace ROIEdit
                     {
                         // Handles here use a fixed screen radius, while hit testing in GetRect
                         // divides that radius by the scale.
-                        g.FillEllipse(new SolidBrush(DrawColor), new Rectangle(pt.X - _RadiusX_ControlPoint, pt.Y - _RadiusY_ControlPoint,
-                                                                        _RadiusX_ControlPoint * 2, _RadiusY_ControlPoint * 2));
+                        using (SolidBrush brsh = new SolidBrush(DrawColor))
+                        {
+                            g.FillEllipse(brsh, new Rectangle(pt.X - _RadiusX_ControlPoint, pt.Y - _RadiusY_ControlPoint,
+                                                              _RadiusX_ControlPoint * 2, _RadiusY_ControlPoint * 2));
+                        }
                     }
 
                 }
@@ -239,12 +246,14 @@ namespace ROIEdit
                 point.Y = point.Y+ (pt.Y - oldY);
                 _Points[SelectedControlPoint] = point;
 
-                GraphicsPath mp = new GraphicsPath();
-                mp.AddPolygon(_Points.ToArray());
-                // The existing Region is emptied and refilled in place so the Polygon property
-                // keeps pointing at the same object.
-                _Polygon.MakeEmpty();
-                _Polygon.Union(mp);
+                using (GraphicsPath mp = new GraphicsPath())
+                {
+                    mp.AddPolygon(_Points.ToArray());
+                    // The existing Region is emptied and refilled in place so the Polygon property
+                    // keeps pointing at the same object.
+                    _Polygon.MakeEmpty();
+                    _Polygon.Union(mp);
+                }
             }
             else
             {
@@ -257,13 +266,15 @@ namespace ROIEdit
                         point.Y = point.Y + (pt.Y - oldY);
                         _Points[i] = point;
                     }
-                    GraphicsPath mp = new GraphicsPath();
-                    mp.AddPolygon(_Points.ToArray());
+                    using (GraphicsPath mp = new GraphicsPath())
+                    {
+                        mp.AddPolygon(_Points.ToArray());
 
-                    // Here the old Region is disposed and replaced, so references to the earlier
-                    // Polygon value become invalid.
-                    _Polygon.Dispose();
-                    _Polygon = new Region(mp);
+                        // Here the old Region is disposed and replaced, so references to the earlier
+                        // Polygon value become invalid.
+                        _Polygon.Dispose();
+                        _Polygon = new Region(mp);
+                    }
                 }
             }
             // The last position is updated each move so every delta is relative to the previous

@@ -41,12 +41,11 @@ namespace ROIEdit
                     , new float[] { 0, 0, 0, a, 0 }
                     , new float[] { 0, 0, 0, 0, 1 }
                 });
-            ImageAttributes imageAttributes = new ImageAttributes();
-
-            imageAttributes.SetColorMatrix(matrix);
+            using (ImageAttributes imageAttributes = new ImageAttributes())
             using (Graphics g = Graphics.FromImage(image1))
 
             {
+                imageAttributes.SetColorMatrix(matrix);
 
                 // SourceOver blends by alpha instead of overwriting the pixels of image1.
                 g.CompositingMode = CompositingMode.SourceOver;
