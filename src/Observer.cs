@@ -1,4 +1,3 @@
-using System.Drawing.Drawing2D;
 
 namespace ROIEdit
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Drawing.Drawing2D;
 
 namespace ROIEdit
 {
