@@ -211,8 +211,7 @@ namespace ROIEdit
             Type type = sender.GetType();
             PropertyInfo pi = type.GetProperty("Cursor");
 
-            int index = -1;
-            index = GetSelectControlPointIndex(pt);
+            int index = GetSelectControlPointIndex(pt);
             bool bx = false;
             if (_Polygon.IsVisible(pt))
             {
@@ -286,8 +285,7 @@ namespace ROIEdit
         public override List<Point> GetPoints()
         {
             // Returns a copy so callers cannot change the stored vertices.
-            List<Point> lst_pts = new List<Point>(_Points);
-            return lst_pts;
+            return new List<Point>(_Points);
         }
         private Rectangle GetRect(Point pos)
         {

@@ -94,8 +94,7 @@ namespace ROIEdit
         }
         public override bool Contain(Point pt)
         {
-            PosSizableRect nodeSelected = PosSizableRect.None;
-            nodeSelected = GetNodeSelectable(pt);
+            PosSizableRect nodeSelected = GetNodeSelectable(pt);
             // A handle hit wins over the body, since handles stick out past the edge.
             if (nodeSelected == PosSizableRect.None && rect.Contains(pt))
             {
@@ -185,7 +184,6 @@ namespace ROIEdit
             mIsClick = true;
             if (!IsMultiSelect)
             {
-                nodeSelected = PosSizableRect.None;
                 nodeSelected = GetNodeSelectable(pt);
                 if (nodeSelected == PosSizableRect.None && rect.Contains(pt))
                 {

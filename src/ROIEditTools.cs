@@ -17,11 +17,8 @@ namespace ROIEdit
     {
         public static int CountDifferntType(List<CustomObject> obj_list)
         {
-            int count = 0;
             // Counts distinct runtime types, e.g. two rectangles and one polygon give 2.
-            count = obj_list.Select(x => x.GetType()).Distinct().Count();
-
-            return count;
+            return obj_list.Select(x => x.GetType()).Distinct().Count();
         }
         /// <summary>
         /// Draws image2 over image1 in place, stretched to image1's size, with its alpha scaled by
