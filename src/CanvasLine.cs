@@ -27,7 +27,7 @@ namespace ROIEdit
         {
             // Thickness 1 at scale 2 gives a 0.5 pen, which the zoom transform brings back to
             // about one pixel.
-            using (Pen DrawPen = new Pen(Brushes.Red, (float)Thickness / ScaleValue))
+            using (Pen DrawPen = new Pen(Brushes.Red, Thickness / ScaleValue))
             {
                 DrawPen.EndCap = LineCap.Round;
                 DrawPen.DashCap = DashCap.Round;

@@ -30,8 +30,8 @@ namespace ROIEdit
         {
             // Radius shrinks as scale grows, e.g. radius 10 at scale 2 gives 5 canvas units, about
             // 10 pixels after the zoom transform.
-            float radiusX_scale = (float)RadiusX / ScaleValue;
-            float radiusY_scale = (float)RadiusY / ScaleValue;
+            float radiusX_scale = RadiusX / ScaleValue;
+            float radiusY_scale = RadiusY / ScaleValue;
 
             RectangleF rct = new RectangleF(PositionOnCanvas.X - radiusX_scale, PositionOnCanvas.Y - radiusY_scale, radiusX_scale * 2, radiusY_scale * 2);
             g.FillEllipse(DrawBrush, rct);

@@ -28,7 +28,7 @@ namespace ROIEdit
         {
             // alpha 128 gives about 0.5, so image2 shows at about half opacity; 0 leaves image1
             // unchanged.
-            float a = (float)alpha / (float)255;
+            float a = (float)alpha / byte.MaxValue;
 
             ColorMatrix matrix = new ColorMatrix(new[] {
                     new float[] { 1, 0, 0, 0, 0 }
