@@ -212,10 +212,10 @@ namespace ROIEdit
             PropertyInfo pi = type.GetProperty("Cursor");
 
             int index = GetSelectControlPointIndex(pt);
-            bool bx = false;
+            bool insidePolygon = false;
             if (_Polygon.IsVisible(pt))
             {
-                bx = true;
+                insidePolygon = true;
             }
             if ((index != -1) && (!this.OnlyMove))
             {
@@ -223,7 +223,7 @@ namespace ROIEdit
             }
             else
             {
-                if ( bx == true)
+                if ( insidePolygon == true)
                 {
                     pi.SetValue(sender, Cursors.SizeAll, null);
                 }
